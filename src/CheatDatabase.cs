@@ -132,5 +132,30 @@ namespace CHEAT_CHECKER
             }
         }
         #endregion
+
+
+
+        #region FIND CHEATS (SCAN)
+        public static List<string> FindCheats(IEnumerable<string> directories, bool signatures, bool hidden)
+        {
+            // Every file under the directories, recursively. Folders that cannot be read are
+            // skipped, and hidden and system files are only taken when asked for.
+            var options = new EnumerationOptions { RecurseSubdirectories = true, IgnoreInaccessible = true, AttributesToSkip = hidden ? 0 : FileAttributes.Hidden | FileAttributes.System };
+            var found = new List<string>();
+            foreach (var directory in directories.Where(Directory.Exists))
+            {
+                foreach (var f in new DirectoryInfo(directory).EnumerateFiles("*", options))
+                {
+                    // The name is tried first, then the extension, then, when asked, the signature.
+                    var match = GetCheatInfo_Name(f) ?? GetCheatInfo_Extension(f) ?? (signatures ? GetCheatInfo_Signature(f)?.CheatName : null);
+                    if (match != null)
+                    {
+                        found.Add($"{f.FullName} — {match}");
+                    }
+                }
+            }
+            return found;
+        }
+        #endregion
     }
 }

@@ -38,5 +38,30 @@ namespace CHEAT_CHECKER.Tests
             // An unsigned file is no match, not an error.
             Assert.Null(CheatDatabase.GetCheatInfo_Signature(Write("unsigned.exe")));
         }
+
+        [Fact]
+        public async Task ScanFindsSignaturesAndHiddenFilesOnlyWhenAsked()
+        {
+            await CheatDatabase.LoadDatabases();
+            Directory.CreateDirectory(Path.Combine(folder, "sub"));
+            Write(Path.Combine("sub", "wallhack.exe"));
+            Write("script.ahk");
+            Write("clean.txt");
+            TestServer.WriteCertificate(Path.Combine(folder, "vendor.dll"), "Cheat Vendor Ltd");
+            var hidden = Write(".hidden_aimbot.exe");
+            hidden.Attributes |= FileAttributes.Hidden;
+
+            var plain = CheatDatabase.FindCheats(new[] { folder }, false, false);
+            var all = CheatDatabase.FindCheats(new[] { folder, Path.Combine(folder, "missing") }, true, true);
+
+            Assert.Equal(new[] { $"{Path.Combine(folder, "script.ahk")} — .ahk", $"{Path.Combine(folder, "sub", "wallhack.exe")} — wallhack" }, plain.Order());
+            Assert.Equal(new[]
+            {
+                $"{hidden.FullName} — aimbot",
+                $"{Path.Combine(folder, "script.ahk")} — .ahk",
+                $"{Path.Combine(folder, "sub", "wallhack.exe")} — wallhack",
+                $"{Path.Combine(folder, "vendor.dll")} — VendorHack",
+            }, all.Order());
+        }
     }
 }
