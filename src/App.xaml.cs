@@ -1,8 +1,10 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Principal;
 using System.Threading;
@@ -67,13 +69,20 @@ namespace CHEAT_CHECKER
         private void RestartAsAdministrator()
         {
             // The "runas" verb asks Windows for elevation and works only with UseShellExecute set
-            // to true. This process exits right after starting the new copy.
+            // to true. This process exits right after starting the new copy, or after the user
+            // cancels the elevation prompt, which makes Process.Start throw.
             var processInfo = new ProcessStartInfo(Environment.ProcessPath)
             {
                 Verb = "runas",
                 UseShellExecute = true
             };
-            Process.Start(processInfo);
+            try
+            {
+                Process.Start(processInfo);
+            }
+            catch (Win32Exception)
+            {
+            }
             Environment.Exit(0);
         }
 
@@ -113,11 +122,61 @@ namespace CHEAT_CHECKER
             }
 
             // This loads the certificate that signed the file and compares its SHA-1 thumbprint
-            // exactly. The constant is in the same uppercase hex that Thumbprint returns.
+            // exactly, once WinVerifyTrust has found the file unchanged since it was signed. The
+            // constant is in the same uppercase hex that Thumbprint returns.
             using (var cert = new X509Certificate2(path))
             {
-                return cert.Thumbprint == ExpectedThumbprint;
+                return IsSignatureValid(path) && cert.Thumbprint == ExpectedThumbprint;
             }
+        }
+
+        private static bool IsSignatureValid(string path)
+        {
+            var fileInfo = new WinTrustFileInfo { cbStruct = Marshal.SizeOf<WinTrustFileInfo>(), pcwszFilePath = path };
+            IntPtr pFile = Marshal.AllocHGlobal(fileInfo.cbStruct);
+            try
+            {
+                Marshal.StructureToPtr(fileInfo, pFile, false);
+                // dwUIChoice 2 shows no UI, dwUnionChoice 1 checks a file.
+                var data = new WinTrustData { cbStruct = Marshal.SizeOf<WinTrustData>(), dwUIChoice = 2, dwUnionChoice = 1, pFile = pFile };
+                var action = new Guid("00AAC56B-CD44-11d0-8CC2-00C04FC295EE"); // WINTRUST_ACTION_GENERIC_VERIFY_V2
+                return WinVerifyTrust(IntPtr.Zero, ref action, ref data) == 0;
+            }
+            finally
+            {
+                Marshal.DestroyStructure<WinTrustFileInfo>(pFile);
+                Marshal.FreeHGlobal(pFile);
+            }
+        }
+
+        [DllImport("wintrust.dll")]
+        private static extern int WinVerifyTrust(IntPtr hwnd, ref Guid action, ref WinTrustData data);
+
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+        private struct WinTrustFileInfo
+        {
+            public int cbStruct;
+            public string pcwszFilePath;
+            public IntPtr hFile;
+            public IntPtr pgKnownSubject;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        private struct WinTrustData
+        {
+            public int cbStruct;
+            public IntPtr pPolicyCallbackData;
+            public IntPtr pSIPClientData;
+            public int dwUIChoice;
+            public int fdwRevocationChecks;
+            public int dwUnionChoice;
+            public IntPtr pFile;
+            public int dwStateAction;
+            public IntPtr hWVTStateData;
+            public IntPtr pwszURLReference;
+            public int dwProvFlags;
+            public int dwUIContext;
+            public IntPtr pSignatureSettings;
         }
     }
 }

@@ -156,7 +156,7 @@ public partial class SearchOptions : Window, IDisposable
                     string volumeLabel = drive.VolumeLabel;
                     ImageSource iconSource = null!;
 
-                    ImageSource ChooseSource = new BitmapImage(new Uri("pack://application:,,,/GrayDot.png")); ;      // По умолчанию установлена пустая иконка 
+                    ImageSource ChooseSource = new BitmapImage(new Uri(RESULT.searchDirectories.Contains(drive.Name) ? "pack://application:,,,/GreenDot.png" : "pack://application:,,,/GrayDot.png")); ;      // По умолчанию установлена пустая иконка 
                     // DriveType.CDRom has no case here, so such a drive keeps a null icon unless
                     // it is C:\.
                     switch (drive.DriveType)        // Измени выбор иконкти на основании типа диска
@@ -257,7 +257,8 @@ public partial class SearchOptions : Window, IDisposable
         {
             if (Devices_ListView.SelectedItems.Count > 0)
             {
-
+                // Coming from fast or system search, the drive replaces that mode's folders.
+                if (GreenIndicatorBtn3.Visibility != Visibility.Visible) RESULT.searchDirectories.Clear();
                 GreenIndicatorBtn1.Visibility = Visibility.Hidden;
                 GreenIndicatorBtn2.Visibility = Visibility.Hidden;
                 GreenIndicatorBtn3.Visibility = Visibility.Visible;
