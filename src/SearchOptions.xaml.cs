@@ -76,7 +76,7 @@ public partial class SearchOptions : Window, IDisposable
         labelb_Копировать1.Content = Translations.GetTranslationString("SearchText5");
         labelb_Копировать2.Content = Translations.GetTranslationString("SearchText6");
 
-        lbael7.Content = Translations.GetTranslationString("Search1");
+        label7.Content = Translations.GetTranslationString("Search1");
         StartBtn.Content = Translations.GetTranslationString("SearchBtn1");
 
 
@@ -156,7 +156,7 @@ public partial class SearchOptions : Window, IDisposable
                     string volumeLabel = drive.VolumeLabel;
                     ImageSource iconSource = null!;
 
-                    ImageSource ChooseSource = new BitmapImage(new Uri(RESULT.searchDirectories.Contains(drive.Name) ? "pack://application:,,,/GreenDot.png" : "pack://application:,,,/GrayDot.png")); ;      // По умолчанию установлена пустая иконка 
+                    ImageSource ChooseSource = new BitmapImage(new Uri(RESULT.searchDirectories.Contains(drive.Name) ? "pack://application:,,,/GreenDot.png" : "pack://application:,,,/GrayDot.png"));      // По умолчанию установлена пустая иконка 
                     // DriveType.CDRom has no case here, so such a drive keeps a null icon unless
                     // it is C:\.
                     switch (drive.DriveType)        // Измени выбор иконкти на основании типа диска

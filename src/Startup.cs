@@ -21,7 +21,7 @@ namespace CHEAT_CHECKER
             InitializeComponent();
         }
 
-        private async void Window_Loaded(object sender, System.Windows.RoutedEventArgs eeee)
+        private async void Window_Loaded(object sender, System.Windows.RoutedEventArgs e)
         {
             
             
