@@ -14,7 +14,7 @@ public partial class MessageBoxUserBanned : Window, IDisposable
     public MessageBoxResult Result { get; set; }
     public bool IsUserBan = false;
 
-    public string Tittle555;
+    public string BannedName;
     public string Reason;
     public string DateStart;
     public string DateEnd;
@@ -94,36 +94,36 @@ public partial class MessageBoxUserBanned : Window, IDisposable
         catch
         {
         }
-        SteamID_Text.Content = Translations.GetTranslationString("Reason");
-        SteamID_Text_Копировать1.Content = Translations.GetTranslationString("DataEnd");
+        Reason_Label.Content = Translations.GetTranslationString("Reason");
+        DateStart_Label.Content = Translations.GetTranslationString("DataEnd");
         label2.Content = Translations.GetTranslationString("MessageBanned2");
         BtnOpenLink.Content = Translations.GetTranslationString("TehPodderjka");
         BtnOK.Content = Translations.GetTranslationString("CloseSoft");
-        SteamID_Text_Копировать2.Content = Translations.GetTranslationString("BanGaven");
+        Issue_Label.Content = Translations.GetTranslationString("BanGaven");
         BtnOK.IsEnabled = false;
         // Only a ban of the user shows the start date and issuer rows.
         if (IsUserBan)
         {
-            TittleText.Content = "Вам заблокирован доступ к программе :(";
+            TitleText.Content = "Вам заблокирован доступ к программе :(";
 
         }
         else
         {
-            TittleText.Content = $"{Tittle555} был заблокирован";
+            TitleText.Content = $"{BannedName} был заблокирован";
             DateStart_Text.Visibility = Visibility.Collapsed;
-            SteamID_Text_Копировать1.Visibility = Visibility.Collapsed;
-            asdvavsd.Visibility = Visibility.Collapsed;
-            SteamID_Text_Копировать.Visibility = Visibility.Collapsed;
-            SteamID_Text_Копировать2.Visibility = Visibility.Collapsed;
-            DateVidal_Tex.Visibility = Visibility.Collapsed;
-            asbdasdbsab.Visibility = Visibility.Collapsed;
-            vasdvasdvd.Visibility = Visibility.Collapsed;
+            DateStart_Label.Visibility = Visibility.Collapsed;
+            DateStart_Line.Visibility = Visibility.Collapsed;
+            DateEnd_Label.Visibility = Visibility.Collapsed;
+            Issue_Label.Visibility = Visibility.Collapsed;
+            Issue_Text.Visibility = Visibility.Collapsed;
+            Issue_Line.Visibility = Visibility.Collapsed;
+            DateEnd_Line.Visibility = Visibility.Collapsed;
         }
 
 
         DateEnd_Text.Text = DateEnd;
         DateStart_Text.Text = DateStart;
-        DateVidal_Tex.Text = Issue;
+        Issue_Text.Text = Issue;
         Reason_Text.Text = Reason;
 
     }

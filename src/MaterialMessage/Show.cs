@@ -7,28 +7,28 @@ namespace CHEAT_CHECKER.MaterialMessage
     public sealed class Show
     {
         
-        public static void SoftBanned(string reaso, string tit)
+        public static void SoftBanned(string reason, string name)
         {
             // IsUserBan false selects the variant with only a title and reason. DateStart, DateEnd
             // and Issue stay unset.
             using (MessageBoxUserBanned dialog = new MessageBoxUserBanned())
             {
-                dialog.Tittle555 = tit;
+                dialog.BannedName = name;
                 dialog.IsUserBan = false;
-                dialog.Reason = reaso;
+                dialog.Reason = reason;
                 dialog.ShowDialog();
             }
         }
 
-        public static void SoftUserBanned(string Reason2, string DataStart2, string DataEnd2, string issue)
+        public static void SoftUserBanned(string reason, string dateStart, string dateEnd, string issue)
         {
             using (MessageBoxUserBanned dialog = new MessageBoxUserBanned())
             {
                 dialog.IsUserBan = true;
-                dialog.DateStart = DataStart2;
-                dialog.DateEnd = DataEnd2;
+                dialog.DateStart = dateStart;
+                dialog.DateEnd = dateEnd;
                 dialog.Issue = issue;
-                dialog.Reason = Reason2;
+                dialog.Reason = reason;
                 dialog.ShowDialog();
             }
         }
