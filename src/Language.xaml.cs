@@ -25,7 +25,7 @@ namespace CHEAT_CHECKER
         {
             // The restart notice appears only after a language was clicked, even if it was the one
             // already chosen; the window is hidden first so the notice stands alone.
-            if (issomethingchanhed)
+            if (isSomethingChanged)
             {
                 Hide();
                 MaterialMessage.Show.Standart(Translations.GetTranslationString("ForRestrat"), 2);
@@ -53,10 +53,10 @@ namespace CHEAT_CHECKER
         {
             soundplayer.Play();
             // Any click, even on the current language, counts as a change.
-            issomethingchanhed = true;
+            isSomethingChanged = true;
         }
 
-        private bool issomethingchanhed { get; set; }
+        private bool isSomethingChanged { get; set; }
 
         public MessageBoxResult Result { get; set; }
 

@@ -9,7 +9,7 @@ namespace CHEAT_CHECKER;
 public partial class SettingsWindow : Window, IDisposable
 {
     public MessageBoxResult Result { get; set; }
-    private bool issomethingchanhed = false;
+    private bool isSomethingChanged = false;
 
     /// <summary>
     /// A single player is shared, so rapid clicks restart the same sound.
@@ -28,7 +28,7 @@ public partial class SettingsWindow : Window, IDisposable
     private void BtnCancel_OnClick(object sender, RoutedEventArgs e)
     {
 
-        if (issomethingchanhed == true)
+        if (isSomethingChanged == true)
         {
             // The checkboxes are bound OneWay, so clicks never write to Settings. The values are
             // copied here explicitly before saving.
@@ -60,7 +60,7 @@ public partial class SettingsWindow : Window, IDisposable
         this.soundplayer.Play();
         // Any click on a checkbox marks the settings as changed, even one that toggles it back.
         // Closing therefore saves whenever a box was clicked.
-        this.issomethingchanhed = true;
+        this.isSomethingChanged = true;
     }
     private void DiscordRTC_Click(object sender, RoutedEventArgs e)
     {
