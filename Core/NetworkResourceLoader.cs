@@ -21,7 +21,7 @@ namespace Core
             eventPath = null;
             if (Download_SettingsFiles.Settings.TryGetValue("Event", out var name) && name != "")
             {
-                string path = Path.Combine(Cheat_checker_Cash_reducer.Cash.Folder, name);
+                string path = Path.Combine(Cheat_checker_Cache_reducer.Cache.Folder, name);
                 await File.WriteAllBytesAsync(path, await Requests.Client.GetByteArrayAsync(Requests.Server + "events/" + Uri.EscapeDataString(name)));
                 eventPath = path;
             }

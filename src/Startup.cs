@@ -29,7 +29,7 @@ namespace CHEAT_CHECKER
 
             /* =====================================[ЗАГРУЗКА НАСТРОЕК] */
             SettingsShell.StartUpCick();
-            Cheat_checker_Cash_reducer.Cash.init();
+            Cheat_checker_Cache_reducer.Cache.init();
             // This check gates the whole startup. prms is read only after the await, so it holds
             // what this request left.
             bool isCanStart = await Requests.HWIDRequest();

@@ -19,7 +19,7 @@ namespace CHEAT_CHECKER.Tests
         /// </summary>
         private static async Task RunLoader(List<int> stages, List<string?> eventAtStage)
         {
-            Cheat_checker_Cash_reducer.Cash.init();
+            Cheat_checker_Cache_reducer.Cache.init();
             await NetworkResourceLoader.LoadResourcesAsync(async stage =>
             {
                 stages.Add(stage);
@@ -84,7 +84,7 @@ namespace CHEAT_CHECKER.Tests
             Assert.Equal("Загрузка", Translations.GetTranslationString("Loading"));
             Assert.Equal("NoSuchKey", Translations.GetTranslationString("NoSuchKey"));
             var picture = Assert.Single(eventAtStage);
-            Assert.Equal(Path.Combine(Cheat_checker_Cash_reducer.Cash.Folder, "event.png"), picture);
+            Assert.Equal(Path.Combine(Cheat_checker_Cache_reducer.Cache.Folder, "event.png"), picture);
             Assert.Equal(File.ReadAllBytes(Path.Combine(TestServer.Data, "events", "event.png")), File.ReadAllBytes(picture!));
         }
 

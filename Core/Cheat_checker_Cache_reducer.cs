@@ -2,9 +2,9 @@ using System.IO;
 
 namespace Core
 {
-    public static class Cheat_checker_Cash_reducer
+    public static class Cheat_checker_Cache_reducer
     {
-        public static class Cash
+        public static class Cache
         {
             public static readonly string Folder = Path.Combine(Utilities.Folder, "Cache");
 
